@@ -40,7 +40,6 @@ namespace Equalizer
             this.L1 = this.ratationCtrl1.value;
             this.L2 = this.ratationCtrl2.value;
             this.L3 = this.ratationCtrl3.value;
-            // data[0] is never written by recalc and stays 0, so column 0 draws an empty bar.
             this.recalc();
             this.L_max = (int)(150.0 / this.norm1);
             this.L_min = (int)(-150.0 / this.norm1);
@@ -154,7 +153,7 @@ namespace Equalizer
             int num2 = (int)(-this.L2 / this.norm1);
             // num3 sets the flat level; with L3 = 0 it is min/2 = 75, giving bars of height 75.
             int num3 = (int)((this.min / 2) - (this.L3 / this.norm));
-            for (int i = 1; i < 0x100; i++)
+            for (int i = 0; i < 0x100; i++)
             {
                 // num4 decays from 1 at the left edge and num5 mirrors it from the right, so L1
                 // shapes the low end and L2 the high end.
