@@ -61,16 +61,16 @@ namespace Equalizer
         {
             for (int i = 0; i < 0x100; i++)
             {
-                int num2 = this.data[i];
-                if (num2 < 0)
+                int height = this.data[i];
+                if (height < 0)
                 {
-                    num2 = 0;
+                    height = 0;
                 }
-                if (num2 > this.min)
+                if (height > this.min)
                 {
-                    num2 = this.min;
+                    height = this.min;
                 }
-                e.Graphics.DrawLine(Pens.Gray, i, this.min, i, this.min - num2);
+                e.Graphics.DrawLine(Pens.Gray, i, this.min, i, this.min - height);
             }
         }
 
@@ -149,17 +149,17 @@ namespace Equalizer
 
         private void recalc()
         {
-            int num = (int)(-this.L1 / this.norm1);
-            int num2 = (int)(-this.L2 / this.norm1);
-            // num3 sets the flat level; with L3 = 0 it is min/2 = 75, giving bars of height 75.
-            int num3 = (int)((this.min / 2) - (this.L3 / this.norm));
+            int bassCut = (int)(-this.L1 / this.norm1);
+            int trebleCut = (int)(-this.L2 / this.norm1);
+            // levelTop sets the flat level; with L3 = 0 it is min/2 = 75, giving bars of height 75.
+            int levelTop = (int)((this.min / 2) - (this.L3 / this.norm));
             for (int i = 0; i < 0x100; i++)
             {
-                // num4 decays from 1 at the left edge and num5 mirrors it from the right, so L1
-                // shapes the low end and L2 the high end.
-                double num4 = Math.Exp((double)(((double)-i) / 100.0));
-                double num5 = Math.Exp((double)(((double)-(0xff - i)) / 100.0));
-                this.data[i] = (int)((this.min - num3) * (1.0 - (((double)num) / 10.0) * num4 * num4) * (1.0 - (((double)num2) / 10.0) * num5 * num5));
+                // lowWeight decays from 1 at the left edge and highWeight mirrors it from the right,
+                // so L1 shapes the low end and L2 the high end.
+                double lowWeight = Math.Exp((double)(((double)-i) / 100.0));
+                double highWeight = Math.Exp((double)(((double)-(0xff - i)) / 100.0));
+                this.data[i] = (int)((this.min - levelTop) * (1.0 - (((double)bassCut) / 10.0) * lowWeight * lowWeight) * (1.0 - (((double)trebleCut) / 10.0) * highWeight * highWeight));
             }
             this.histobox.Invalidate();
         }
