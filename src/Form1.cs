@@ -59,7 +59,7 @@ namespace Equalizer
         /// </summary>
         private void histobox_Paint(object sender, PaintEventArgs e)
         {
-            for (int i = 0; i < 0x100; i++)
+            for (int i = 0; i < this.data.Length; i++)
             {
                 int height = this.data[i];
                 if (height < 0)
@@ -153,13 +153,13 @@ namespace Equalizer
             int trebleCut = (int)(-this.L2 / this.norm1);
             // levelTop sets the flat level; with L3 = 0 it is min/2 = 75, giving bars of height 75.
             int levelTop = (int)((this.min / 2) - (this.L3 / this.norm));
-            for (int i = 0; i < 0x100; i++)
+            for (int i = 0; i < this.data.Length; i++)
             {
                 // lowWeight decays from 1 at the left edge and highWeight mirrors it from the right,
                 // so L1 shapes the low end and L2 the high end.
-                double lowWeight = Math.Exp((double)(((double)-i) / 100.0));
-                double highWeight = Math.Exp((double)(((double)-(0xff - i)) / 100.0));
-                this.data[i] = (int)((this.min - levelTop) * (1.0 - (((double)bassCut) / 10.0) * lowWeight * lowWeight) * (1.0 - (((double)trebleCut) / 10.0) * highWeight * highWeight));
+                double lowWeight = Math.Exp(-i / 100.0);
+                double highWeight = Math.Exp(-(0xff - i) / 100.0);
+                this.data[i] = (int)((this.min - levelTop) * (1.0 - bassCut / 10.0 * lowWeight * lowWeight) * (1.0 - trebleCut / 10.0 * highWeight * highWeight));
             }
             this.histobox.Invalidate();
         }
